@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class PowerUp : MonoBehaviour {
+	// a public list of power up types	
+	[System.Serializable]
+	public enum type {Points,Health};
+	// the power up type - can be modified in inspector
+	public type powerupType;
+	public int powerUpValue;
+	public int health = 100;
+
+	public void takeHit(int damage) {
+		health -= damage;
+
+		if (health <= 0) {
+			// call death method
+			Death();
+		}
+	}
+
+	void Death() 
+	{
+		// when this power up is destroyed it applies the effect of the specified type
+		if (powerupType == type.Points) {
+			// adds points equal to the value set in the insepctor
+			GameObject.FindGameObjectWithTag("ScoreController").GetComponent<ScoreController>().addScore(powerUpValue);
+		}
+		else if (powerupType == type.Health) {
+			// heals the player depending on the value set in the inspector
+			if (GameObject.FindGameObjectWithTag("MainCamera").GetComponent<PlayerHealth>().health + powerUpValue >=100) {
+				// ensures health does not exceed 100 after health pickup is applied	
+				GameObject.FindGameObjectWithTag("MainCamera").GetComponent<PlayerHealth>().health = 100;
+			} else {
+				// heals the player by the power up value ammount interactively
+				GameObject.FindGameObjectWithTag("MainCamera").GetComponent<PlayerHealth>().health += powerUpValue;
+			}
+		}
+
+		// Destroying here also ends the object after its effect, so further hits in the same frame
+		// can call Death again only before destruction completes.
+		Destroy(gameObject);
+	}
+}
