@@ -33,9 +33,8 @@ public class PlaneGenV2 : MonoBehaviour {
 			yield return new WaitForSeconds(waitTime);
 			// get instance of plane
 			if (planes.Count != planes.Capacity) {
-				// Instantiate returns the same type as plane, a GameObject, so the cast to
-				// Transform gives null and null is what gets added to the list.
-				Transform t = Instantiate(plane) as Transform;
+				// the copy is a GameObject, like plane
+				GameObject t = Instantiate(plane) as GameObject;
 				// track planes
 				planes.Add(t);
 			}

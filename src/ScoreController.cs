@@ -28,7 +28,7 @@ public class ScoreController : MonoBehaviour {
 	public float originalHeight = 800f;
 	void Start () {
 		// Two extra rage seconds per cooling upgrade; a missing key reads as 0.
-		rageUpgradeVal = 2 * PlayerPrefs.GetInt("UpgradesCooling");
+		rageUpgradeVal = 2 * PlayerPrefs.GetInt("UpgradeCooling");
 		// get the bar graph class attached to this class
 		bar = gameObject.GetComponent<BarGraph>();
 		// if the player has played before, calling getInt should return a value

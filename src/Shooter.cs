@@ -19,14 +19,12 @@ public class Shooter : MonoBehaviour {
 		yield return null;
 		// calculate the distance covered
 		float distance = 0.2f;
-		// until the distance is greater than our recoil value translate the distance back to its origional position
+		// while the gap is more than 0.1 ease the gun forward toward its origional position
 		while (distance > 0.1f) {
-			// Moving forward at 2 units per second, distance becomes the offset from the start,
-			// negative after the kickback.
+			// Moving forward at 2 units per second.
 			transform.Translate(0,0,2f * Time.deltaTime, Space.Self);
-			// Starting at -0.2, this value never exceeds 0.1, so the loop ends after one pass and
-			// the next line snaps the gun back.
-			distance = transform.localPosition.z - original.z;
+			// The gap still to close, 0.2 just after the kickback.
+			distance = original.z - transform.localPosition.z;
 			yield return null;
 		}
 		// Snapping to the stored position removes any drift left by frame-time steps.

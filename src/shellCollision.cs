@@ -8,8 +8,8 @@ public class shellCollision : MonoBehaviour {
 	public int damageFallOff = 5;
 	
 	/// <summary>
-	/// Only objects tagged "enemy" react; each must carry a PlaneCollision or GetComponent returns
-	/// null and the call throws.
+	/// Objects tagged "enemy" react, and each must carry a PlaneCollision or GetComponent returns
+	/// null and the call throws; a power-up takes the hit too.
 	/// </summary>
 	void OnTriggerEnter(Collider col) {
 		if(col.gameObject.tag == "enemy"){
@@ -21,6 +21,10 @@ public class shellCollision : MonoBehaviour {
 			if(AOEDamage != 0) {
 				applyAOEDamage(col);			}
 			
+			Destroy(this.gameObject);
+		}
+		else if (col.gameObject.GetComponent<PowerUp>()) {
+			col.gameObject.GetComponent<PowerUp>().takeHit(damage);
 			Destroy(this.gameObject);
 		}
 	}
