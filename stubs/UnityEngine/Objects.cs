@@ -111,7 +111,11 @@ namespace UnityEngine {
 		Transform parentTransform;
 		internal List<Transform> children = new List<Transform>();
 		public Vector3 localPosition { get; set; }
-		public Quaternion localRotation { get; set; } = Quaternion.identity;
+		Quaternion localRotationValue = Quaternion.identity;
+		public Quaternion localRotation {
+			get { return localRotationValue; }
+			set { localRotationValue = new Quaternion(System.Numerics.Quaternion.Normalize(value.N)); }
+		}
 		public Vector3 localScale { get; set; } = Vector3.one;
 
 		public Transform parent {
