@@ -33,9 +33,6 @@ namespace Gaia.Api.Services {
 		}
 
 		public string GetHighScores(string device) {
-			if (device == null) {
-				return GetHighScores();
-			}
 			return Send("GET", "highscores?device=" + Uri.EscapeDataString(device), null);
 		}
 
