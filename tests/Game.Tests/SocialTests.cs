@@ -10,8 +10,8 @@ public class SocialTests : SceneTest {
 	public void FacebookPostsStatusAsDialogAndFollowsLogin() {
 		var fb = new GaiaFacebook();
 		fb.Init();
-		fb.PostStatus("Shot down 12 Fokkers");
-		Assert.Contains(Host.Log, l => l.StartsWith("FacebookAndroid.showDialog: stream.publish") && l.Contains("caption=Shot down 12 Fokkers"));
+		fb.PostStatus("Shot down 12 planes");
+		Assert.Contains(Host.Log, l => l.StartsWith("FacebookAndroid.showDialog: stream.publish") && l.Contains("caption=Shot down 12 planes"));
 		fb.Login();
 		Assert.True(fb.UserCanPost);
 		fb.Logout();
