@@ -17,10 +17,8 @@ namespace UnityEngine {
 	// One stand-in camera; Play and Stop set isPlaying.
 	public class WebCamTexture : Texture {
 		public static WebCamDevice[] devices { get { return new[] { new WebCamDevice { name = "Stand-in camera" } }; } }
-		public string deviceName { get; private set; }
 		public bool isPlaying { get; private set; }
 		public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight, int requestedFPS) {
-			this.deviceName = deviceName;
 			width = requestedWidth;
 			height = requestedHeight;
 		}
