@@ -17,9 +17,7 @@ public class BallBounce : MonoBehaviour
 	{
 		float dt = Time.fixedDeltaTime * timescale;
 		
-		// acc is scaled by dt here and again at vel += acc*dt. With dt 0.02, gravity changes vel
-		// by about -0.0039 per step.
-		float acc = -9.81f * dt;							//gravity
+		float acc = -9.81f;									//gravity
 		
 		if ( py < ground)									//simulate spring between ground and ball
 		{

@@ -72,6 +72,9 @@ public class ScriptTests : SceneTest {
 		BallBounce ball = Make<BallBounce>();
 		MegaStretch stretch = ball.gameObject.AddComponent<MegaStretch>();
 		MegaModifyObject modifier = ball.gameObject.AddComponent<MegaModifyObject>();
+		// 0.2 s of free fall from 1: about half of 9.81 x 0.2^2 lower
+		Host.Frame(10);
+		Assert.Equal(0.78f, ball.py, 2);
 		float lowest = 0;
 		bool squashedWhileOn = false;
 		while (ball.vel <= 0 || ball.py < ball.ground) {
