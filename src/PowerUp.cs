@@ -27,9 +27,11 @@ public class PowerUp : MonoBehaviour {
 		}
 		else if (powerupType == type.Health) {
 			// heals the player depending on the value set in the inspector
-			if (GameObject.FindGameObjectWithTag("MainCamera").GetComponent<PlayerHealth>().health + powerUpValue >=100) {
-				// ensures health does not exceed 100 after health pickup is applied	
-				GameObject.FindGameObjectWithTag("MainCamera").GetComponent<PlayerHealth>().health = 100;
+			// the player's max health, raised by armour as in PlayerHealth
+			int maxHealth = (int)(100f * GameObject.FindGameObjectWithTag("MainCamera").GetComponent<PlayerHealth>().armorUpgrade);
+			if (GameObject.FindGameObjectWithTag("MainCamera").GetComponent<PlayerHealth>().health + powerUpValue >=maxHealth) {
+				// ensures health does not exceed the max after health pickup is applied	
+				GameObject.FindGameObjectWithTag("MainCamera").GetComponent<PlayerHealth>().health = maxHealth;
 			} else {
 				// heals the player by the power up value ammount interactively
 				GameObject.FindGameObjectWithTag("MainCamera").GetComponent<PlayerHealth>().health += powerUpValue;

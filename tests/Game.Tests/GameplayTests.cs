@@ -193,7 +193,7 @@ public class GameplayTests : SceneTest {
 	}
 
 	[Fact]
-	public void PowerUpsSpawnAndGivePointsOrHealUpTo100() {
+	public void PowerUpsSpawnAndGivePointsOrHealUpToMaxHealth() {
 		var score = Score();
 		var player = Player();
 		var spawner = Make<PowerUpSpawnController>();
@@ -213,7 +213,9 @@ public class GameplayTests : SceneTest {
 		Assert.Equal(50, score.playerScore);
 
 		player.health = 60;
-		foreach (int expected in new[] { 85, 100 }) {
+		// one armour upgrade raises the cap to 120
+		foreach (var (armour, expected) in new[] { (1f, 85), (1f, 100), (1.2f, 120) }) {
+			player.armorUpgrade = armour;
 			var heal = Make<PowerUp>();
 			heal.powerupType = PowerUp.type.Health;
 			heal.powerUpValue = 25;
