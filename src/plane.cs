@@ -117,9 +117,9 @@ public class plane : MonoBehaviour {
 			}
 			else
 			{
-				// Ground distance: the plane's height is dropped before comparing with the target.
+				// Ground distance: the plane is brought to the target's height before comparing.
 				Vector3 myPos = transform.position;
-				myPos.y = 0;
+				myPos.y = target.position.y;
 				// Within 5 units horizontally, one bomb drops and the plane returns to its route.
 				if( Vector3.Distance( target.position, myPos) < 5) {
 					if(bomb)

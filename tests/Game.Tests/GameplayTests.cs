@@ -247,6 +247,8 @@ public class GameplayTests : SceneTest {
 	[Fact]
 	public void LevelBomberDropsOneBombOverPlayer() {
 		Player();
+		// a player above the ground
+		GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(0, 10, 0);
 		var p = Plane(1);
 		p.levelBomber = true;
 		p.bomb = Prefab("Bomb", "bomb").transform;
