@@ -94,8 +94,8 @@ public class StartScreen : MonoBehaviour {
 
 	/// <summary>
 	/// Runs on the worker thread started from Start or the Retry button. getHSState tells OnGUI the
-	/// outcome: 1 while fetching, 2 when jsonobj and yourRank are ready, 0 after a WebException.
-	/// Other exception types are not caught here, so they leave the state at 1.
+	/// outcome: 1 while fetching, 2 when jsonobj and yourRank are ready, 0 after any failure,
+	/// a WebException or an answer that can't be read.
 	/// </summary>
 	public virtual void getHighscores() {
 		
@@ -122,7 +122,7 @@ public class StartScreen : MonoBehaviour {
 			
 			getHSState = 2;
 		}
-		catch (WebException ex)
+		catch (Exception ex)
 		{
 			getHSState = 0;
 			Debug.LogException(ex);
