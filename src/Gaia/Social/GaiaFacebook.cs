@@ -117,7 +117,8 @@ namespace Gaia.Social
 				link = null;
  
 			var parameters = new Dictionary<string,string>();
-			parameters.Add( "link", "https://social.example/game-page");
+			// the caller's link, else the game's page
+			parameters.Add( "link", link ?? "https://social.example/game-page");
 			parameters.Add( "name", "Shoot The Fokkers");
 			parameters.Add ("picture", "http://portal.example/blob/Icon_001.png");
 			parameters.Add( "caption", status);
