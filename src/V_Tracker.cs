@@ -18,7 +18,8 @@ public class V_Tracker : MonoBehaviour {
 	void Update () {
 		float camX = cam.transform.localEulerAngles.x;
 		float vX = transform.localRotation.eulerAngles.x;
-		float diff = camX - vX;
+		// the shortest way round, so 359 and 1 are 2 degrees apart
+		float diff = Mathf.DeltaAngle(vX, camX);
 		// The weapon eases toward the camera's pitch only when at least one of the two angles is
 		// 280 or higher.
 		if(!((vX>360)&&(camX>360)))

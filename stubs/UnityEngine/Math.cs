@@ -115,6 +115,13 @@ namespace UnityEngine {
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static float Clamp(float value, float min, float max) { return Math.Max(min, Math.Min(max, value)); }
 		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
+		// The shortest turn from current to target in degrees, between -180 and 180.
+		public static float DeltaAngle(float current, float target) {
+			float d = (target - current) % 360f;
+			if (d > 180f) d -= 360f;
+			else if (d < -180f) d += 360f;
+			return d;
+		}
 	}
 
 	// Only what the GUI needs: translation, rotation and scale of points.
