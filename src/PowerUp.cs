@@ -8,11 +8,14 @@ public class PowerUp : MonoBehaviour {
 	public type powerupType;
 	public int powerUpValue;
 	public int health = 100;
+	bool dead = false;
 
 	public void takeHit(int damage) {
 		health -= damage;
 
-		if (health <= 0) {
+		// only the first hit at no health applies the effect
+		if (health <= 0 && dead == false) {
+			dead = true;
 			// call death method
 			Death();
 		}
@@ -38,8 +41,7 @@ public class PowerUp : MonoBehaviour {
 			}
 		}
 
-		// Destroying here also ends the object after its effect, so further hits in the same frame
-		// can call Death again only before destruction completes.
+		// the object goes at the end of the frame, after its effect
 		Destroy(gameObject);
 	}
 }
