@@ -35,18 +35,18 @@ public class PlayerHealth : MonoBehaviour {
 	public void Hit(int val) {
 		// Damage is scaled by difficulty before truncation, e.g. val 15 at difficulty 2 removes
 		// 30.
-		health -= (int)(((float)val) * difficultyMultiplyer);
+		health -= (int)(val * difficultyMultiplyer);
 		// Each hit restarts the fade at full alpha; overlapping coroutines each subtract, so
 		// repeated hits fade faster.
 		StartCoroutine(RedMistDescend());
 	}
 	void Start () {
 		// get the difficulty multiplyer
-		difficultyMultiplyer = (float)PlayerPrefs.GetInt("Difficulty", 1);
-		armorUpgrade = (float)PlayerPrefs.GetInt("UpgradeArmor", 0) * 0.2f + 1f;
+		difficultyMultiplyer = PlayerPrefs.GetInt("Difficulty", 1);
+		armorUpgrade = PlayerPrefs.GetInt("UpgradeArmor", 0) * 0.2f + 1f;
 		// Armour raises starting health, e.g. two armour upgrades give 1.4 times 100, which is
 		// 140.
-		health = (int)((float)health * armorUpgrade);
+		health = (int)(health * armorUpgrade);
 	}
 	void Update () {
 		// if the players health decreases / is equal to 0 call the end game function

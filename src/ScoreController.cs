@@ -43,7 +43,7 @@ public class ScoreController : MonoBehaviour {
 	}
 	public void addScore(int num) {
 		// adds score and increments the score gauge (takes modifier or rage into account)
-		playerScore += (int)((float)num * (1 + scoreGauge));
+		playerScore += (int)(num * (1 + scoreGauge));
 		// if the player's current score is larger than their Highscore replace the saved highscore
 		if (playerScore > playerHighScore) {
 			playerHighScore = playerScore;

@@ -42,13 +42,13 @@ public class Shooter : MonoBehaviour {
 		shellCollision shellCollideClone = bulletClone.gameObject.GetComponent<shellCollision>();
 		// Each power upgrade adds 20 percent, truncated to an int, e.g. damage 30 at two upgrades
 		// becomes 30 plus 12.
-		shellCollideClone.AOEDamage += (int)((float)shellCollideClone.AOEDamage * powerUpgrade);
-		shellCollideClone.damage += (int)((float)shellCollideClone.damage * powerUpgrade);
+		shellCollideClone.AOEDamage += (int)(shellCollideClone.AOEDamage * powerUpgrade);
+		shellCollideClone.damage += (int)(shellCollideClone.damage * powerUpgrade);
 		// Speed also gets 20 percent per velocity upgrade, truncated to a whole number.
-		shellClone.speed += (int)((float)shellClone.speed * velocityUpgrade);
+		shellClone.speed += (int)(shellClone.speed * velocityUpgrade);
 		// AOEUpgrade is never set in Start, so it stays 0 and damageFallOff keeps its prefab
 		// value.
-		shellCollideClone.damageFallOff += (int)((float)shellCollideClone.damageFallOff * AOEUpgrade);
+		shellCollideClone.damageFallOff += (int)(shellCollideClone.damageFallOff * AOEUpgrade);
 		// instantiates the muzzle flash object in the world when the modified bullet shell is fired
 		Instantiate(muzzleflashPrefab, transform.position, transform.rotation);
 		// calls the recoil method
@@ -56,8 +56,8 @@ public class Shooter : MonoBehaviour {
 	}
 	void Start () {
 		// Missing upgrade keys default to 0, giving no bonus.
-		powerUpgrade = (float)PlayerPrefs.GetInt("UpgradePower", 0) * 0.2f;
-		velocityUpgrade = (float)PlayerPrefs.GetInt("UpgradeVelocity", 0) * 0.2f;
+		powerUpgrade = PlayerPrefs.GetInt("UpgradePower", 0) * 0.2f;
+		velocityUpgrade = PlayerPrefs.GetInt("UpgradeVelocity", 0) * 0.2f;
 	}
 	
 	// Update is called once per frame
