@@ -57,8 +57,7 @@ public class GyroScript2 : MonoBehaviour {
         // A rotation on the left turns in world axes, and one on the right turns in device-local
         // axes. The 90° X offset tilts the gyro frame into the scene, and the 180° Z turn flips
         // the device roll. Both platforms use the same offsets.
-        Quaternion stepOrientation = _gyroOffset * Input.gyro.attitude * Quaternion.Euler(0, 0, 180);
-        transform.rotation = stepOrientation;
+        transform.rotation = _gyroOffset * Input.gyro.attitude * Quaternion.Euler(0, 0, 180);
        
 		
     }

@@ -30,12 +30,12 @@ public class V_Tracker : MonoBehaviour {
 				Quaternion newVVert = Quaternion.Euler(camX,0,0);
 					// The Slerp factor of 5*deltaTime closes about 5% of the gap each frame at 100
 					// frames per second.
-					transform.localRotation = Quaternion.Slerp(transform.localRotation,(newVVert),5*Time.deltaTime);
+					transform.localRotation = Quaternion.Slerp(transform.localRotation,newVVert,5*Time.deltaTime);
 			}
 		}
-		// A gap of more than 5 degrees sets the movement sound to full level, with the pitch
+		// A gap of more than 5 degrees sets the movement sound to 0.05, with the pitch
 		// rising slightly as the gap grows. Otherwise the volume fades by 0.5 per second.
-		if(Mathf.Abs(diff)>(5))
+		if(Mathf.Abs(diff)>5)
 		{
 			sound.volume=0.05f;
 			sound.pitch = 1.2f + Mathf.Abs(diff) *0.00002f;
