@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 8-15: level 1's scripts wired as its scene would wire them; prefabs are inactive objects.
+// Level 1's scripts wired as its scene would wire them; prefabs are inactive objects.
 public class GameplayTests : SceneTest {
 	static GameObject Prefab(string name, string tag = "Untagged") {
 		var g = new GameObject(name);

@@ -9,7 +9,7 @@ using HighScoreServer;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4 and 5: the online highscores through StartScreen and the Button script, against the
+// The online highscores through StartScreen and the Button script, against the
 // server stand-in run in-process on a free loopback port named by GAIA_API_URL.
 public class HighScoreTests : SceneTest {
 	readonly string url;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 16-21: the small in-game scripts.
+// The small in-game scripts.
 public class ScriptTests : SceneTest {
 	static void Near(Quaternion expected, Quaternion actual) { Assert.True(Quaternion.Angle(expected, actual) < 0.5f, actual.ToString()); }
 

@@ -4,7 +4,7 @@ using Gaia.Social;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6 and 7: the social wrappers over the Prime31 stand-ins, which log what they are given.
+// The social wrappers over the Prime31 stand-ins, which log what they are given.
 public class SocialTests : SceneTest {
 	[Fact]
 	public void FacebookPostsStatusAsDialogAndFollowsLogin() {

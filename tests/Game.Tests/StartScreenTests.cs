@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-3: the start screen as the engine runs it.
+// The start screen as the engine runs it.
 public class StartScreenTests : SceneTest {
 	readonly Texture lit = new Texture2D(1, 1);
 
