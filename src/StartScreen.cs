@@ -3,7 +3,6 @@ using System.Collections;
 using P31RestKit.Communications;
 using System;
 using System.Threading;
-using System.Net;
 using System.Collections.Generic;
 using Gaia.Api.Services;
 
